@@ -25,14 +25,15 @@ namespace belbeTro.Encrypting
             InitializeComponent();
             this.path = path;
             decrypt = EncryptDecryptInfo.IslogIQKeyFile(path);
+            bool directory = Directory.Exists(path);
             Text = decrypt ? belbeTro_logIQKey.FormNameDecrypt : belbeTro_logIQKey.FormNameEncrypt;
             ShowProgress((decrypt ? belbeTro_logIQKey.labelActionDescriptionDecrypt : belbeTro_logIQKey.labelActionDescriptionEncrypt)
-                + Environment.NewLine + (Directory.Exists(path) ? belbeTro_logIQKey.Dir_ : belbeTro_logIQKey.File_) + path, 0);
+                + Environment.NewLine + (directory ? belbeTro_logIQKey.Dir_ : belbeTro_logIQKey.File_) + path, 0);
             labelConfirmPassword.Visible = textBoxConfirmPassword.Visible = !decrypt;
             if (decrypt)
                 textBoxDestination.Text = Path.ChangeExtension(path, null);
             else
-                textBoxDestination.Text = path + (Directory.Exists(path) ? ".zip" : "") + EncryptDecryptInfo.fileExtension;
+                textBoxDestination.Text = path + (directory ? ".zip" : "") + EncryptDecryptInfo.fileExtension;
             saveFileDialog.Filter = belbeTro_logIQKey.logIQKeyfiles + " (*" + EncryptDecryptInfo.fileExtension + ")|*" + EncryptDecryptInfo.fileExtension
                 + "|" + belbeTro_logIQKey.AllFiles + " (*.*)|*.*";
         }
@@ -74,9 +75,9 @@ namespace belbeTro.Encrypting
                 }
                 if (canceled)
                     return belbeTro_logIQKey.actionCanceled;
-                if (decrypt && destination.EndsWith(".zip"))
+                string folder = UnzipFolder(destination);
+                if (folder != null)
                 {
-                    string folder = destination.Remove(destination.Length - 4);
                     status = belbeTro_logIQKey.Unziping_ + Path.GetFileName(destination);
                     zipHelper.UnzipFile(new FileInfo(destination), folder, unzip);
                     if (unzip)
@@ -108,6 +109,11 @@ namespace belbeTro.Encrypting
                 if (archive != null)
                     archive.Delete();
             }
+        }
+
+        private string UnzipFolder(string destination)
+        {
+            return decrypt && destination.EndsWith(".zip") ? destination.Remove(destination.Length - 4) : null;
         }
 
         private void ShowProgress(string status, float percent)
@@ -148,9 +154,9 @@ namespace belbeTro.Encrypting
             bool overwrite = File.Exists(destination)
                 && Ask(belbeTro_logIQKey.File_ + destination + belbeTro_logIQKey._FileExists + belbeTro_logIQKey.belbeTroOverwrite);
             bool unzip = false;
-            if (decrypt && destination.EndsWith(".zip"))
+            string folder = UnzipFolder(destination);
+            if (folder != null)
             {
-                string folder = destination.Remove(destination.Length - 4);
                 unzip = Ask((Directory.Exists(folder) ? belbeTro_logIQKey.Dir_ + folder + belbeTro_logIQKey._DirExists : "")
                     + belbeTro_logIQKey.DoYouWishToUnzip);
             }
