@@ -15,7 +15,8 @@ namespace belbeTro.Tests
             float percent = 0;
             encryptDecrypt.Change += (sender, eda) => percent = eda.PercentComplete;
 
-            encryptDecrypt.EncryptFile("password", source, encrypted, false);
+            using (File.OpenRead(source)) // as another program reading it
+                encryptDecrypt.EncryptFile("password", source, encrypted, false);
             Assert.Equal(100, percent);
             Assert.True(EncryptDecryptInfo.IslogIQKeyFile(encrypted));
             Assert.False(EncryptDecryptInfo.IslogIQKeyFile(source));
@@ -60,10 +61,9 @@ namespace belbeTro.Tests
         [Fact]
         public void EncryptStringThenDecryptStringNeedsTheSamePassword()
         {
-            // As EncryptString says, not every text and password come back exactly; this pair does.
-            string encrypted = EncryptDecrypt.EncryptString("secret", "belbeTro logIQKey");
+            string encrypted = EncryptDecrypt.EncryptString("password", "belbeTro logIQKey");
 
-            Assert.Equal("belbeTro logIQKey", EncryptDecrypt.DecryptString("secret", encrypted));
+            Assert.Equal("belbeTro logIQKey", EncryptDecrypt.DecryptString("password", encrypted));
             Assert.Throws<PswdException>(() => EncryptDecrypt.DecryptString("another", encrypted));
         }
     }

@@ -35,6 +35,7 @@ namespace belbeTro.Tests
             Assert.False(File.Exists(destination));
             Assert.Equal(belbeTro_logIQKey.actionCompletedSuccessfully, decrypt.Run("password", destination, false, false));
             Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(destination));
+            Assert.NotEqual(belbeTro_logIQKey.actionCompletedSuccessfully, decrypt.Run("password", Path.Combine(Dir, "missing", "a.bin"), false, false));
         }
     }
 }

@@ -33,11 +33,11 @@ namespace belbeTro.Tests
         {
             FileInfo file = new FileInfo(Write("a.bin", 2000));
             ZipHelper.ZipHelper zipHelper = new ZipHelper.ZipHelper();
-            zipHelper.Change += (sender, zha) => { };
 
             FileInfo archive = zipHelper.CreateZipArchive(false, file, null, true, "belbeTroZip");
             Assert.EndsWith("belbeTroZip.zip", archive.Name);
             Assert.False(zipHelper.IsArchiveADirectory(archive.FullName));
+            using (File.Open(archive.FullName, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { } // not left open
 
             Assert.Equal(file.FullName, zipHelper.CreateZipArchive(false, file, null, false, "belbeTroZip").FullName);
             Assert.Equal(2, Directory.GetFileSystemEntries(Dir).Length);

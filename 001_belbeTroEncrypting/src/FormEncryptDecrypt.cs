@@ -104,6 +104,10 @@ namespace belbeTro.Encrypting
             {
                 return belbeTro_logIQKey.DestFileExists;
             }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
             finally
             {
                 if (archive != null)

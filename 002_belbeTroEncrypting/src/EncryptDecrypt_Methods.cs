@@ -250,7 +250,10 @@ namespace belbeTro.Encrypting
 				outms.Position = 0;
 				outms.Read(outValBytes,0,(int)outms.Length);
 
-				returnStr = System.Text.Encoding.Unicode.GetString(outValBytes);
+				// copy the bytes into UTF-16 chars as they are: a decoder would replace the pairs that are not valid text
+				char[] outValChars = new char[outValBytes.Length / 2];
+				Buffer.BlockCopy(outValBytes, 0, outValChars, 0, outValBytes.Length);
+				returnStr = new string(outValChars);
 
 				if (csEncrypt != null)
 					csEncrypt.Close();
@@ -290,7 +293,9 @@ namespace belbeTro.Encrypting
 				ICryptoTransform decryptor = aesAlg.CreateDecryptor(secretKey, key);
 				
 				// Decrypt the string.
-				MemoryStream msDecrypt = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(StringToDecrypt));
+				byte[] inValBytes = new byte[StringToDecrypt.Length * 2];
+				Buffer.BlockCopy(StringToDecrypt.ToCharArray(), 0, inValBytes, 0, inValBytes.Length);
+				MemoryStream msDecrypt = new MemoryStream(inValBytes);
 				MemoryStream outms = new MemoryStream();
 				CryptoStream csDecrypt = new CryptoStream(outms, decryptor, CryptoStreamMode.Write);
 
@@ -344,7 +349,7 @@ namespace belbeTro.Encrypting
 
                 ICryptoTransform encryptor = aesAlg.CreateEncryptor(secretKey, key);
 
-                fsReader = System.IO.File.Open(fileToEncryptName, System.IO.FileMode.Open);
+                fsReader = System.IO.File.OpenRead(fileToEncryptName);
 
                 fsWriter = InitializeWrite(workFile);
 

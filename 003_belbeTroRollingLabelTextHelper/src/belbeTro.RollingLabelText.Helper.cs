@@ -27,6 +27,7 @@ namespace belbeTro.RollingLabelText.Helper
         public belbeTroRollingLabelText()
         {
             timer = new System.Timers.Timer(_RollTextInterval);
+            timer.SynchronizingObject = this;
             timer.Elapsed += new System.Timers.ElapsedEventHandler(this.t_Elapsed);
         }
 
@@ -49,7 +50,9 @@ namespace belbeTro.RollingLabelText.Helper
                     timer.Dispose();
                 }
                 timer = new System.Timers.Timer(_RollTextInterval);
+                timer.SynchronizingObject = this;
                 timer.Elapsed += new System.Timers.ElapsedEventHandler(this.t_Elapsed);
+                timer.Enabled = _Rotate;
             }
         }
 
@@ -115,7 +118,7 @@ namespace belbeTro.RollingLabelText.Helper
                     return _TextToRoll;
                 }
             }
-            set { _TextToRoll = value + _RollDelimiter; EndIndex = _TextToRoll.Length-1; }
+            set { _TextToRoll = value + _RollDelimiter; BeginIndex = 0; EndIndex = _TextToRoll.Length-1; }
         }
 
         //Measures the width that the given chars occupy when drawn with the given font

@@ -10,7 +10,7 @@ namespace belbeTro.ZipHelper
     public class ZipHelper
     {
         public delegate void PercentCompleteChangedHandlerZip(Object sender, ZipHelperArgs zha);
-        public event PercentCompleteChangedHandlerZip Change;
+        public event PercentCompleteChangedHandlerZip Change = delegate { };
         #endregion
 
         ZipHelperArgs ZHA = new ZipHelperArgs(0.0f);
@@ -198,14 +198,16 @@ namespace belbeTro.ZipHelper
         /// <returns>bool</returns>
         public bool IsArchiveADirectory(string theArchivePath)
         {
-            ZipFile zipfile = new ZipFile(theArchivePath);
-            if (zipfile.Count > 1)
+            using (ZipFile zipfile = new ZipFile(theArchivePath))
             {
-                return true;
-            }
-            else
-            {
-                return false;
+                if (zipfile.Count > 1)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
             }
         }
         #endregion
