@@ -1,5 +1,3 @@
-using s = System.Security.Cryptography;
-
 namespace belbeTro.Encrypting
 {
 	/// <summary>

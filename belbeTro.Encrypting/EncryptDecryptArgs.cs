@@ -7,7 +7,7 @@ namespace belbeTro.Encrypting
 	/// </summary>
 	public class EncryptDecryptArgs : EventArgs
 	{
-		private float pc;
+		private float percentComplete;
 
 		/// <summary>
 		/// Constructor
@@ -15,14 +15,14 @@ namespace belbeTro.Encrypting
 		/// <param name="percentComplete">percentage complete</param>
 		public EncryptDecryptArgs(float percentComplete)
 		{
-			this.pc = percentComplete;
+			this.percentComplete = percentComplete;
 		}
 		/// <summary>
 		/// Constructor
 		/// </summary>
 		public EncryptDecryptArgs()
 		{
-			pc = 0;
+			percentComplete = 0;
 		}
 
 		/// <summary>
@@ -32,11 +32,11 @@ namespace belbeTro.Encrypting
 		{
 			get
 			{
-				return this.pc;
+				return this.percentComplete;
 			}
 			set
 			{
-				pc = value;
+				percentComplete = value;
 			}
 		}
 	}

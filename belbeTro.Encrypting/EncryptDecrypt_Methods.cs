@@ -45,8 +45,7 @@ namespace belbeTro.Encrypting
                 }
                 else
                 {
-                    FileException fe = new FileException();
-                    throw fe;
+                    throw new FileException();
                 }
             }
             catch (Exception ex)
@@ -88,14 +87,12 @@ namespace belbeTro.Encrypting
             {
                 if (!File.Exists(fileToEncrypt))
                 {
-                    FileException fe = new FileException();
-                    throw fe;
+                    throw new FileException();
                 }
 
                 if (File.Exists(ToFile) && !overwrite)
                 {
-                    DestFileExistsException dfee = new DestFileExistsException();
-                    throw dfee;
+                    throw new DestFileExistsException();
                 }
 
                 EncryptFileAES(password, fileToEncrypt, ToFile);
@@ -120,14 +117,12 @@ namespace belbeTro.Encrypting
             {
                 if (!File.Exists(fileToDecrypt))
                 {
-                    FileException fe = new FileException();
-                    throw fe;
+                    throw new FileException();
                 }
 
                 if (File.Exists(ToFile) && !overwrite)
                 {
-                    DestFileExistsException dfee = new DestFileExistsException();
-                    throw dfee;
+                    throw new DestFileExistsException();
                 }
 
                 DecryptFileAES(password, fileToDecrypt, ToFile);
@@ -147,9 +142,7 @@ namespace belbeTro.Encrypting
         {
             System.Security.Cryptography.MD5 md5 =
                     System.Security.Cryptography.MD5.Create();
-            byte[] hashBytes = md5.ComputeHash(input);
-
-            return hashBytes;
+            return md5.ComputeHash(input);
         }
 
         /// <summary>
@@ -214,7 +207,7 @@ namespace belbeTro.Encrypting
 
 		public static string EncryptString(string password, string StringToEncrypt)
 		{
-			byte[] key;
+			byte[] iv;
 			byte[] secretKey;
             
             string returnStr="";
@@ -222,7 +215,7 @@ namespace belbeTro.Encrypting
 			{
 				// Initialization vector.
 				// It could be any value or generated using a random number generator.
-				key = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
+				iv = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
 				secretKey = System.Text.Encoding.ASCII.GetBytes(password);
 				secretKey = ComputeMD5Hash(secretKey);
 								
@@ -230,20 +223,20 @@ namespace belbeTro.Encrypting
 				RijndaelManaged aesAlg = new RijndaelManaged();
 				aesAlg.Mode = CipherMode.CBC;
 
-				ICryptoTransform encryptor = aesAlg.CreateEncryptor(secretKey, key);
+				ICryptoTransform encryptor = aesAlg.CreateEncryptor(secretKey, iv);
 				
 				// Encrypt the string.
-				MemoryStream msDecrypt = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(StringToEncrypt));
+				MemoryStream msEncrypt = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(StringToEncrypt));
 				MemoryStream outms = new MemoryStream();
 				CryptoStream csEncrypt = new CryptoStream(outms, encryptor, CryptoStreamMode.Write);
 
-                byte[] inms = new byte[msDecrypt.Length];
-				msDecrypt.Read(inms, 0, (int)msDecrypt.Length);
-				csEncrypt.Write(inms, 0, (int)msDecrypt.Length);
+                byte[] inms = new byte[msEncrypt.Length];
+				msEncrypt.Read(inms, 0, (int)msEncrypt.Length);
+				csEncrypt.Write(inms, 0, (int)msEncrypt.Length);
 				csEncrypt.FlushFinalBlock();
 
-                if (msDecrypt!=null)
-                    msDecrypt.Close();
+                if (msEncrypt!=null)
+                    msEncrypt.Close();
 
                 byte[] outValBytes = new byte[outms.Length];
 
@@ -276,13 +269,13 @@ namespace belbeTro.Encrypting
         /// <returns>decrypted string</returns>
 		public static string DecryptString(string password, string StringToDecrypt)
 		{
-			byte[] key;
+			byte[] iv;
 			byte[] secretKey;
             string returnStr="";
 
 			try
 			{
-                key = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
+                iv = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
                 secretKey = System.Text.Encoding.ASCII.GetBytes(password);
                 secretKey = ComputeMD5Hash(secretKey);
 								
@@ -290,7 +283,7 @@ namespace belbeTro.Encrypting
 				RijndaelManaged aesAlg = new RijndaelManaged();
 				aesAlg.Mode = CipherMode.CBC;
 
-				ICryptoTransform decryptor = aesAlg.CreateDecryptor(secretKey, key);
+				ICryptoTransform decryptor = aesAlg.CreateDecryptor(secretKey, iv);
 				
 				// Decrypt the string.
 				byte[] inValBytes = new byte[StringToDecrypt.Length * 2];
@@ -313,8 +306,7 @@ namespace belbeTro.Encrypting
 			}
 			catch (CryptographicException)
 			{
-                PswdException pe = new PswdException();
-                throw pe;
+                throw new PswdException();
 			}
 			catch(Exception e)
 			{
@@ -338,7 +330,7 @@ namespace belbeTro.Encrypting
                 EncryptDecryptArgs eda = new EncryptDecryptArgs(0f);
 
 
-                byte[] key = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
+                byte[] iv = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
                 byte[] secretKey = System.Text.Encoding.ASCII.GetBytes(password);
                 secretKey = ComputeMD5Hash(secretKey);
 
@@ -347,7 +339,7 @@ namespace belbeTro.Encrypting
                 RijndaelManaged aesAlg = new RijndaelManaged();
                 aesAlg.Mode = CipherMode.CBC;
 
-                ICryptoTransform encryptor = aesAlg.CreateEncryptor(secretKey, key);
+                ICryptoTransform encryptor = aesAlg.CreateEncryptor(secretKey, iv);
 
                 fsReader = System.IO.File.OpenRead(fileToEncryptName);
 
@@ -362,7 +354,7 @@ namespace belbeTro.Encrypting
                 // compute percentage of the stream length that is read per byte read
                 // this allows for reliable percentage reporting compared to reading the
                 // entire stream per buffer
-                float pcp = (float)(100f / fsLen);
+                float percentPerByte = 100f / fsLen;
 
                 // the number of bytes to read in each buffer. Change this based on
                 // the size of the binary file to tune for performance.
@@ -371,9 +363,9 @@ namespace belbeTro.Encrypting
                 if (fsLen <= 1000)
                     buflen = 1;
                 else
-                 buflen = (int)(float)(fsLen / 1000);
+                 buflen = (int)(fsLen / 1000);
 
-                long temp = 0;
+                long bytesRead = 0;
 
                 // Encrypt the streams
 
@@ -383,11 +375,11 @@ namespace belbeTro.Encrypting
 
                 while (buf != -1)
                 {
-                    temp = 0;
+                    bytesRead = 0;
 
-                    while ((buf != -1) && (temp < buflen))
+                    while ((buf != -1) && (bytesRead < buflen))
                     {
-                        temp++;
+                        bytesRead++;
                         cStream.WriteByte((byte)buf);
                         buf = fsReader.ReadByte();
                     }
@@ -401,7 +393,7 @@ namespace belbeTro.Encrypting
                         return;
                     }
                     // for large files, get reliable percent completion by multiply percentage per bytes lengtht by the number of bytes read to get the full progress update.
-                    eda.PercentComplete += pcp * temp;
+                    eda.PercentComplete += percentPerByte * bytesRead;
 
                     if (eda.PercentComplete != 100 && Change != null) Change(this, eda);
 
@@ -452,20 +444,19 @@ namespace belbeTro.Encrypting
                     + Guid.NewGuid().ToString() + ".llkey.tmp";
 
                 EncryptDecryptArgs eda = new EncryptDecryptArgs(0f);
-                byte[] key = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
+                byte[] iv = System.Text.Encoding.ASCII.GetBytes("1234567890123456");
                 byte[] secretKey = System.Text.Encoding.ASCII.GetBytes(password);
                 secretKey = ComputeMD5Hash(secretKey);
                 // Create a new Rijndael object.
                 RijndaelManaged aesAlg = new RijndaelManaged();
                 aesAlg.Mode = CipherMode.CBC;
-                ICryptoTransform decryptor = aesAlg.CreateDecryptor(secretKey, key);
+                ICryptoTransform decryptor = aesAlg.CreateDecryptor(secretKey, iv);
 
                 if (EncryptDecryptInfo.IslogIQKeyFile(fileToDecryptName))
                     fsReader = InitializeRead(fileToDecryptName);
                 else
                 {
-                    NotatypIQFileException nsfe = new NotatypIQFileException();
-                    throw nsfe;
+                    throw new NotatypIQFileException();
                 }
 
                 fsWriter = System.IO.File.Create(workFile);
@@ -480,7 +471,7 @@ namespace belbeTro.Encrypting
                 // compute percentage of the stream length that is read per byte read
                 // this allows for reliable percentage reporting compared to reading the
                 // entire stream per buffer
-                float pcp = (float)(100f / fsLen);
+                float percentPerByte = 100f / fsLen;
 
                 // the number of bytes to read in each buffer. Change this based on
                 // the size of the binary file to tune for performance.
@@ -489,9 +480,9 @@ namespace belbeTro.Encrypting
                 if (fsLen <= 1000)
                     buflen = 1;
                 else
-                    buflen = (int)(float)(fsLen / 1000);
+                    buflen = (int)(fsLen / 1000);
 
-                long temp = 0;
+                long bytesRead = 0;
 
                 // Decrypt the streams
 
@@ -501,11 +492,11 @@ namespace belbeTro.Encrypting
 
                 while (buf != -1)
                 {
-                    temp = 0;
+                    bytesRead = 0;
 
-                    while ((buf != -1) && (temp < buflen))
+                    while ((buf != -1) && (bytesRead < buflen))
                     {
-                        temp++;
+                        bytesRead++;
                         cStream2.WriteByte((byte)buf);
                         buf = fsReader.ReadByte();
                     }
@@ -519,7 +510,7 @@ namespace belbeTro.Encrypting
                         return;
                     }
                     // for large files, get reliable percent completion by multiply percentage per bytes lengtht by the number of bytes read to get the full progress update.
-                    eda.PercentComplete += pcp * temp;
+                    eda.PercentComplete += percentPerByte * bytesRead;
 
                     if (Change != null)
                         Change(this, eda);
@@ -570,8 +561,7 @@ namespace belbeTro.Encrypting
                 }
                 catch (Exception) { }
 
-                PswdException pe = new PswdException();
-                throw pe;
+                throw new PswdException();
             }
             catch (Exception e)
             {
