@@ -28,7 +28,7 @@ namespace belbeTro.RollingLabelText.Helper
         {
             timer = new System.Timers.Timer(_RollTextInterval);
             timer.SynchronizingObject = this;
-            timer.Elapsed += new System.Timers.ElapsedEventHandler(this.t_Elapsed);
+            timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer_Elapsed);
         }
 
         [System.ComponentModel.DefaultValueAttribute("      ")]
@@ -51,7 +51,7 @@ namespace belbeTro.RollingLabelText.Helper
                 }
                 timer = new System.Timers.Timer(_RollTextInterval);
                 timer.SynchronizingObject = this;
-                timer.Elapsed += new System.Timers.ElapsedEventHandler(this.t_Elapsed);
+                timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer_Elapsed);
                 timer.Enabled = _Rotate;
             }
         }
@@ -122,17 +122,17 @@ namespace belbeTro.RollingLabelText.Helper
         }
 
         //Measures the width that the given chars occupy when drawn with the given font
-        private float FindWitdhOfChar(string TheChars, Font TheFont)
+        private float FindWidthOfChar(string TheChars, Font TheFont)
         {
-            float TheLenghtOfChars = 0;
+            float TheWidthOfChars = 0;
             Graphics oDraw = CreateGraphics();
-            TheLenghtOfChars = (float)oDraw.MeasureString(TheChars, TheFont).Width;
+            TheWidthOfChars = oDraw.MeasureString(TheChars, TheFont).Width;
             oDraw.Dispose();
 
-            return TheLenghtOfChars;
+            return TheWidthOfChars;
         }
 
-        void t_Elapsed(object sender, ElapsedEventArgs e)
+        void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             Thread.BeginCriticalRegion();
             Char TheNext;
@@ -157,7 +157,7 @@ namespace belbeTro.RollingLabelText.Helper
                     ChopString += _TextToRoll[BeginIndex + NoOfCharsToShow];
                     NoOfCharsToShow += 1;
                 }
-                while (FindWitdhOfChar(ChopString, this.Font) < this.Width - 10);
+                while (FindWidthOfChar(ChopString, this.Font) < this.Width - 10);
 
                 NoOfCharsToShow -= 1;
                 ChopString = ChopString.Remove(ChopString.Length - 1, 1);//removes the last char from ChopString, it will make the string that will be placed in Label
@@ -190,7 +190,7 @@ namespace belbeTro.RollingLabelText.Helper
                     NoOfCharsToShow += 1;
 
                 }
-                while (FindWitdhOfChar(ChopString, this.Font) < this.Width - 10);
+                while (FindWidthOfChar(ChopString, this.Font) < this.Width - 10);
 
                 NoOfCharsToShow -= 1;
 

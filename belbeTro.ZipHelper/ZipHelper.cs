@@ -6,9 +6,9 @@ using ICSharpCode.SharpZipLib.Core;
 
 namespace belbeTro.ZipHelper
 {
-    #region delegates
     public class ZipHelper
     {
+        #region delegates
         public delegate void PercentCompleteChangedHandlerZip(Object sender, ZipHelperArgs zha);
         public event PercentCompleteChangedHandlerZip Change = delegate { };
         #endregion
